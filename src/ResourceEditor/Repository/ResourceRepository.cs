@@ -1,0 +1,55 @@
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using ML.Service.Interface;
+using ML;
+using ML.Model;
+using System.ServiceModel.Channels;
+using System.ServiceModel;
+
+namespace ResourceEditor.Repository
+{
+    public class ResourceRepository : System.IDisposable
+    {
+        private static Dictionary<string, Entry> _dict = new Dictionary<string, Entry>();
+        private IEntryService service;
+        public ResourceRepository()
+        {
+            string s = Setting.ServiceAddress;
+            // The local EntryService is created only when IsLocal is set.
+            if (Setting.IsLocal)
+            {
+                service = new EntryService();
+            }
+        }
+
+        /// <summary>
+        /// The key is passed through unchanged; callers treat a null result as no entry found.
+        /// </summary>
+        public ML.Model.Entry Get(string world)
+        {
+            Entry entry = service.GetEntry(world);
+            return entry;
+        }
+
+        /// <summary>
+        /// A faulted channel takes the Dispose path instead of Close, since WCF throws when closing
+        /// a faulted channel.
+        /// </summary>
+        public void Dispose()
+        {
+            if (service != null)
+            {
+                var c = service as IChannel;
+                if (c.State == CommunicationState.Faulted)
+                {
+                    (c as System.IDisposable).Dispose();
+                }
+                else
+                {
+                    c.Close();
+                }
+
+            }
+        }
+    }
+}
