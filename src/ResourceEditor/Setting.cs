@@ -33,10 +33,10 @@ namespace ResourceEditor
             // Options are read once per process, so later changes on the ResourceEditor Options
             // page are not seen here.
             var c = DTE.Properties["ResourceEditor", "Options"];
-            ServiceAddress = c.Item("ServiceAddress").Value;
-            CacheFolder = c.Item("CacheFolder").Value;
-            IsLocal = c.Item("IsLocal").Value;
-            LocalResourceFolder = c.Item("LocalResourceFolder").Value;
+            ServiceAddress = (string)c.Item("ServiceAddress").Value;
+            CacheFolder = (string)c.Item("CacheFolder").Value;
+            IsLocal = (bool)c.Item("IsLocal").Value;
+            LocalResourceFolder = (string)c.Item("LocalResourceFolder").Value;
 
         }
     }

@@ -26,10 +26,10 @@ namespace ResourceEditor.Repository
             string path = Setting.LocalResourceFolder;
             if (Directory.Exists(path))
             {
-                // The watcher only raises Changed once EnableRaisingEvents is set, which this code
-                // never does.
+                // An edited .lng file clears the cache and reloads it.
                 watcher = new FileSystemWatcher(path, "*.lng");
                 watcher.Changed += new FileSystemEventHandler(watcher_Changed);
+                watcher.EnableRaisingEvents = true;
             }
         }
 
@@ -174,9 +174,9 @@ namespace ResourceEditor.Repository
         public Entry GetEntry(string key)
         {
             Entry item;
-            // Keys are stored lower-cased, so a key lookup must pass lower case; on a miss the key
-            // is matched against the Chinese text.
-            if (_items.TryGetValue(key, out item))
+            // Keys are stored lower-cased, so the key is looked up lower-cased; on a miss the key
+            // as given is matched against the Chinese text.
+            if (_items.TryGetValue(key.ToLower(), out item))
             {
                 return item;
             }

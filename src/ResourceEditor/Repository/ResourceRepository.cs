@@ -15,15 +15,21 @@ namespace ResourceEditor.Repository
         public ResourceRepository()
         {
             string s = Setting.ServiceAddress;
-            // The local EntryService is created only when IsLocal is set.
+            // The local EntryService when IsLocal is set, else a channel to the entry service at
+            // ServiceAddress.
             if (Setting.IsLocal)
             {
                 service = new EntryService();
             }
+            else
+            {
+                service = new ChannelFactory<IEntryService>(new BasicHttpBinding(), s).CreateChannel();
+            }
         }
 
         /// <summary>
-        /// The key is passed through unchanged; callers treat a null result as no entry found.
+        /// The key is found in any case, or by its zh-CN text; callers treat a null result as no
+        /// entry found.
         /// </summary>
         public ML.Model.Entry Get(string world)
         {
