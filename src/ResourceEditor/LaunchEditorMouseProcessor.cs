@@ -16,7 +16,7 @@ namespace ResourceEditor
         private readonly IWpfTextView view;
         private readonly IToolTipProvider toolTipProvider;
         private ResourceRepository repository;
-        private SnapshotSpan? shownToken;
+        private SnapshotSpan? lastToken;
 
         public LaunchEditorMouseProcessor(IWpfTextView view, IToolTipProviderFactory toolTipProviderFactory)
         {
@@ -35,20 +35,19 @@ namespace ResourceEditor
         public override void PreprocessMouseMove(MouseEventArgs e)
         {
             SnapshotSpan? token = GetTokenUnderMouse(e);
-            if (token == shownToken)
+            if (token == lastToken)
             {
                 return;
             }
+            lastToken = token;
             Entry entry = token.HasValue ? Repository.Get(token.Value.GetText()) : null;
             if (entry != null)
             {
-                shownToken = token;
                 string text = "[" + entry.Key + "]\n" + entry["zh-CN"] + "\n" + entry["en-US"];
                 toolTipProvider.ShowToolTip(token.Value.Snapshot.CreateTrackingSpan(token.Value, SpanTrackingMode.EdgeExclusive), text);
             }
             else
             {
-                shownToken = null;
                 toolTipProvider.ClearToolTip();
             }
         }
