@@ -72,7 +72,7 @@ namespace ResourceEditor.Tests
             Assert.Null(server.Service.GetEntry("menu_unknown"));
             Assert.Equal("打开", server.Service.GetEntry("menu_open")["zh-CN"]);
             Assert.Null(server.Service.GetEntry("; menu_comment"));
-            Assert.Null(server.Service.GetEntry("[menu_section"));
+            Assert.Null(server.Service.GetEntry("[menu_section]"));
         }
 
         [Fact]
