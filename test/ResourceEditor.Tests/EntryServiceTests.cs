@@ -6,6 +6,7 @@ using System.ServiceModel;
 using System.Text;
 using System.Threading;
 using ML.Service.Interface;
+using ResourceEditor.Repository;
 using Xunit;
 
 namespace ResourceEditor.Tests
@@ -18,6 +19,7 @@ namespace ResourceEditor.Tests
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "lng-" + Guid.NewGuid().ToString("N"));
         private readonly ServiceHost host;
         public readonly IEntryService Service;
+        public readonly string Address;
 
         public ServerFixture()
         {
@@ -29,9 +31,9 @@ namespace ResourceEditor.Tests
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            string address = "http://127.0.0.1:" + port + "/ml";
-            host = MLServer.Program.Start(address, Folder);
-            Service = new ChannelFactory<IEntryService>(new BasicHttpBinding(), address).CreateChannel();
+            Address = "http://127.0.0.1:" + port + "/ml";
+            host = MLServer.Program.Start(Address, Folder);
+            Service = new ChannelFactory<IEntryService>(new BasicHttpBinding(), Address).CreateChannel();
         }
 
         public void Write(string name, string text)
@@ -58,10 +60,25 @@ namespace ResourceEditor.Tests
         [Fact]
         public void KeyGivesItsTexts()
         {
-            var entry = server.Service.GetEntry("menu_save");
-            Assert.Equal("menu_save", entry.Key);
-            Assert.Equal("保存", entry["zh-CN"]);
-            Assert.Equal("Save", entry["en-US"]);
+            Setting.IsLocal = false;
+            Setting.ServiceAddress = server.Address;
+            using (var repository = new ResourceRepository())
+            {
+                var entry = repository.Get("menu_save");
+                Assert.Equal("menu_save", entry.Key);
+                Assert.Equal("保存", entry["zh-CN"]);
+                Assert.Equal("Save", entry["en-US"]);
+            }
+        }
+
+        [Fact]
+        public void LocalFolderGivesItsTexts()
+        {
+            Setting.IsLocal = true;
+            using (var repository = new ResourceRepository())
+            {
+                Assert.Equal("Save", repository.Get("Menu_Save")["en-US"]);
+            }
         }
 
         [Fact]

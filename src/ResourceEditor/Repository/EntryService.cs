@@ -20,9 +20,9 @@ namespace ResourceEditor.Repository
         static EntryService()
         {
             _items = new Dictionary<string, Entry>();
-            // A key may not start with ';', ',', '^' or '['; the greedy key group makes the last
-            // '=' on a line the split point.
-            reg = new Regex(@"^(?<key>[^;,^[].+)=(?<value>.+)$");
+            // A key may not start with ';', ',', '^' or '['; the lazy key group makes the first
+            // '=' on a line the split point, so a text may hold '='.
+            reg = new Regex(@"^(?<key>[^;,^[].+?)=(?<value>.+)$");
             string path = Setting.LocalResourceFolder;
             if (Directory.Exists(path))
             {

@@ -38,15 +38,19 @@ namespace ResourceEditor.Repository
         }
 
         /// <summary>
-        /// A faulted channel takes the Dispose path instead of Close, since WCF throws when closing
-        /// a faulted channel.
+        /// The local EntryService is no channel and is only disposed. A faulted channel takes the
+        /// Dispose path instead of Close, since WCF throws when closing a faulted channel.
         /// </summary>
         public void Dispose()
         {
             if (service != null)
             {
                 var c = service as IChannel;
-                if (c.State == CommunicationState.Faulted)
+                if (c == null)
+                {
+                    (service as System.IDisposable)?.Dispose();
+                }
+                else if (c.State == CommunicationState.Faulted)
                 {
                     (c as System.IDisposable).Dispose();
                 }

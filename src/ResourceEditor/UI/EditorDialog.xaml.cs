@@ -18,10 +18,10 @@ namespace ResourceEditor.UI
         readonly ResourceEditor.Repository.ResourceRepository repository = new ResourceEditor.Repository.ResourceRepository();
 
         /// <summary>
-        /// Set only by the accept and cancel handlers; callers read it after the dialog closes to
-        /// tell which path ran.
+        /// True until the accept handler runs, so closing the window by its title bar or Alt+F4
+        /// counts as a cancel; callers read it after the dialog closes to tell which path ran.
         /// </summary>
-        public bool Canceled { get; private set; }
+        public bool Canceled { get; private set; } = true;
         public string Key { get; set; }
         public Entry Entry { get; private set; }
 
@@ -45,6 +45,7 @@ namespace ResourceEditor.UI
         }
         public EditorDialog(IWpfTextViewHost regexEditor)
         {
+            InitializeComponent();
             this.regexEditor = regexEditor;
 
         }
