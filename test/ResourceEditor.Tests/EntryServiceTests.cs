@@ -5,21 +5,20 @@ using System.Net.Sockets;
 using System.ServiceModel;
 using System.Text;
 using System.Threading;
-using ML.Service.Interface;
 using ResourceEditor.Repository;
 using Xunit;
 
 namespace ResourceEditor.Tests
 {
     /// <summary>
-    /// One folder of .lng files served by the stand-in server, since EntryService caches statically.
+    /// One folder of .lng files served by the stand-in server, since EntryService caches statically,
+    /// and a repository asking that server, as the extension does when IsLocal is off.
     /// </summary>
     public class ServerFixture : IDisposable
     {
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "lng-" + Guid.NewGuid().ToString("N"));
         private readonly ServiceHost host;
-        public readonly IEntryService Service;
-        public readonly string Address;
+        public readonly ResourceRepository Repository;
 
         public ServerFixture()
         {
@@ -31,9 +30,11 @@ namespace ResourceEditor.Tests
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            Address = "http://127.0.0.1:" + port + "/ml";
-            host = MLServer.Program.Start(Address, Folder);
-            Service = new ChannelFactory<IEntryService>(new BasicHttpBinding(), Address).CreateChannel();
+            string address = "http://127.0.0.1:" + port + "/ml";
+            host = MLServer.Program.Start(address, Folder);
+            Setting.IsLocal = false;
+            Setting.ServiceAddress = address;
+            Repository = new ResourceRepository();
         }
 
         public void Write(string name, string text)
@@ -43,6 +44,7 @@ namespace ResourceEditor.Tests
 
         public void Dispose()
         {
+            Repository.Dispose();
             host.Close();
             Directory.Delete(Folder, true);
         }
@@ -60,15 +62,10 @@ namespace ResourceEditor.Tests
         [Fact]
         public void KeyGivesItsTexts()
         {
-            Setting.IsLocal = false;
-            Setting.ServiceAddress = server.Address;
-            using (var repository = new ResourceRepository())
-            {
-                var entry = repository.Get("menu_save");
-                Assert.Equal("menu_save", entry.Key);
-                Assert.Equal("保存", entry["zh-CN"]);
-                Assert.Equal("Save", entry["en-US"]);
-            }
+            var entry = server.Repository.Get("menu_save");
+            Assert.Equal("menu_save", entry.Key);
+            Assert.Equal("保存", entry["zh-CN"]);
+            Assert.Equal("Save", entry["en-US"]);
         }
 
         [Fact]
@@ -84,24 +81,24 @@ namespace ResourceEditor.Tests
         [Fact]
         public void LookupRules()
         {
-            Assert.Equal("menu_save", server.Service.GetEntry("Menu_Save").Key);
-            Assert.Equal("menu_close", server.Service.GetEntry("关闭").Key);
-            Assert.Null(server.Service.GetEntry("menu_unknown"));
-            Assert.Equal("打开", server.Service.GetEntry("menu_open")["zh-CN"]);
-            Assert.Null(server.Service.GetEntry("; menu_comment"));
-            Assert.Null(server.Service.GetEntry("[menu_section]"));
+            Assert.Equal("menu_save", server.Repository.Get("Menu_Save").Key);
+            Assert.Equal("menu_close", server.Repository.Get("关闭").Key);
+            Assert.Null(server.Repository.Get("menu_unknown"));
+            Assert.Equal("打开", server.Repository.Get("menu_open")["zh-CN"]);
+            Assert.Null(server.Repository.Get("; menu_comment"));
+            Assert.Null(server.Repository.Get("[menu_section]"));
         }
 
         [Fact]
         public void EditedFileIsReloaded()
         {
-            Assert.Null(server.Service.GetEntry("menu_new"));
+            Assert.Null(server.Repository.Get("menu_new"));
             server.Write("menu.zh-CN.lng", "menu_open=打开文件\nmenu_close=关闭\nmenu_new=新建\n");
-            for (int i = 0; i < 100 && server.Service.GetEntry("menu_new") == null; i++)
+            for (int i = 0; i < 100 && server.Repository.Get("menu_new") == null; i++)
             {
                 Thread.Sleep(100);
             }
-            Assert.Equal("新建", server.Service.GetEntry("menu_new")["zh-CN"]);
+            Assert.Equal("新建", server.Repository.Get("menu_new")["zh-CN"]);
         }
     }
 }
