@@ -67,7 +67,7 @@ namespace ResourceEditor.Repository
                 {
                     throw new FileNotFoundException("为没有找到资源文件对应的路径:" + path);
                 }
-                List<string> codes = GetLangageCode(path);
+                List<string> codes = GetLanguageCodes(path);
                 foreach (var item in codes)
                 {
                     GetEntries(item, path, _items);
@@ -113,7 +113,7 @@ namespace ResourceEditor.Repository
         /// The code is the next-to-last dot segment: "menu.zh-CN.lng" and "zh-CN.lng" both give
         /// "zh-CN"; a file named ".lng" gives an empty code and is dropped.
         /// </summary>
-        private static List<string> GetLangageCode(string path)
+        private static List<string> GetLanguageCodes(string path)
         {
             DirectoryInfo info = new DirectoryInfo(path);
             var codes = info.GetFiles("*.lng")
@@ -191,7 +191,7 @@ namespace ResourceEditor.Repository
             throw new NotSupportedException();
         }
 
-        public List<Item> GetLuanguageList()
+        public List<Item> GetLanguageList()
         {
             throw new NotSupportedException();
         }

@@ -23,7 +23,7 @@ namespace ML.Service.Interface
         void Remove(Entry entry);
 
         [OperationContract]
-        List<Item> GetLuanguageList();
+        List<Item> GetLanguageList();
 
         [OperationContract]
         void Save(Entry entry);
