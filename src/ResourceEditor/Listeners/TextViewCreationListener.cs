@@ -26,13 +26,13 @@ namespace ResourceEditor.Listeners
         public const string Tag = "ResourceEditorAdornmentLayer";
 
         /// <summary>
-        /// Defines the adornment layer for the scarlet adornment. This layer is ordered
+        /// Defines the adornment layer for this extension's adornments. This layer is ordered
         /// after the text layer in the Z-order
         /// </summary>
         [Export(typeof(AdornmentLayerDefinition))]
         [Order(After = "Text")]
-        [Name("ResourceEditorAdornmentLayer")]
-        public AdornmentLayerDefinition ToolbarLayerDefinition
+        [Name(Tag)]
+        public AdornmentLayerDefinition AdornmentLayerDefinition
         {
             get; set;
         }
