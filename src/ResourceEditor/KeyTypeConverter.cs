@@ -66,8 +66,7 @@ namespace ResourceEditor {
         {
             // Null means the key types no character, e.g. F1, whose name is longer than one letter
             // and is not in the switch.
-            Object o = ConvertTo(key, typeof(Char));
-            return o != null ? (Char?)o : null;
+            return (Char?)ConvertTo(key, typeof(Char));
         }
         private bool IsShiftKeyDown() {
             // Reads live keyboard state, so the result reflects Shift at call time, not when the

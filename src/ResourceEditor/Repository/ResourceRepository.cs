@@ -14,7 +14,6 @@ namespace ResourceEditor.Repository
         private IEntryService service;
         public ResourceRepository()
         {
-            string s = Setting.ServiceAddress;
             // The local EntryService when IsLocal is set, else a channel to the entry service at
             // ServiceAddress.
             if (Setting.IsLocal)
@@ -23,7 +22,7 @@ namespace ResourceEditor.Repository
             }
             else
             {
-                service = new ChannelFactory<IEntryService>(new BasicHttpBinding(), s).CreateChannel();
+                service = new ChannelFactory<IEntryService>(new BasicHttpBinding(), Setting.ServiceAddress).CreateChannel();
             }
         }
 
@@ -31,10 +30,9 @@ namespace ResourceEditor.Repository
         /// The key is found in any case, or by its zh-CN text; callers treat a null result as no
         /// entry found.
         /// </summary>
-        public ML.Model.Entry Get(string world)
+        public Entry Get(string word)
         {
-            Entry entry = service.GetEntry(world);
-            return entry;
+            return service.GetEntry(word);
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace ResourceEditor.UI
         /// Each dialog gets its own repository; constructing it reads Setting and so triggers the
         /// one-time options load.
         /// </summary>
-        readonly ResourceEditor.Repository.ResourceRepository repository = new ResourceEditor.Repository.ResourceRepository();
+        readonly ResourceRepository repository = new ResourceRepository();
 
         /// <summary>
         /// True until the accept handler runs, so closing the window by its title bar or Alt+F4
@@ -38,15 +38,15 @@ namespace ResourceEditor.UI
             Canceled = true;
             this.Close();
         }
-        private IWpfTextViewHost regexEditor;
+        private IWpfTextViewHost textViewHost;
         public EditorDialog()
         {
             InitializeComponent();
         }
-        public EditorDialog(IWpfTextViewHost regexEditor)
+        public EditorDialog(IWpfTextViewHost textViewHost)
         {
             InitializeComponent();
-            this.regexEditor = regexEditor;
+            this.textViewHost = textViewHost;
 
         }
 
